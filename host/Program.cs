@@ -59,8 +59,8 @@ public static class Program {
 	}
 
 	// Drives the car into the active object of that name, as the physics would report it: the car
-	// moves there (its navigation arrow rides on it), then touches the object's collider. A car whose
-	// body is kinematic, or a level frozen at time scale 0, does not move.
+	// moves there, then touches the object's collider. A car whose body is kinematic, or a level
+	// frozen at time scale 0, does not move.
 	static bool Drive(string verb, string name)
 	{
 		var car = Engine.objects.Select(o => o.GetComponent<checkPointManager>()).FirstOrDefault(c => c != null);
@@ -74,7 +74,6 @@ public static class Program {
 			return false;
 		}
 		car.transform.position = target.transform.position;
-		car.navigationArrow.transform.position = target.transform.position;
 		if (verb == "enter")
 			car.gameObject.SendMessage("OnTriggerEnter", target);
 		else
@@ -214,8 +213,8 @@ public static class Program {
 		route.checkpoints[1].SetActive(false);
 		route.checkpoints[2].SetActive(false);
 		Place("Destination", "Goal", -10, -40);
+		// Objects have no parents in the stand-in, so the arrow stands still at the origin.
 		route.navigationArrow = new GameObject("navigationArrow");
-		route.navigationArrow.transform.position = car.transform.position;
 		route.deathParticles = Hidden("deathParticles");
 		route.gameManager = game.gameObject;
 		route.CollisionCount = WithText("CollisionCount");

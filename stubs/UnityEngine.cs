@@ -292,15 +292,13 @@ namespace UnityEngine {
 			Time.deltaTime = step * Time.timeScale;
 			clock += Time.deltaTime;
 			var scripts = scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-			foreach (var script in scripts.Where(s => !s.started)) {
-				if (Runs(script)) {
-					script.started = true;
-					Call(script, "Start");
-				}
+			foreach (var script in scripts.Where(s => !s.started && Runs(s))) {
+				script.started = true;
+				Call(script, "Start");
 			}
-			foreach (var script in scripts.Where(Runs).ToList())
+			foreach (var script in scripts.Where(Runs))
 				Call(script, "Update");
-			foreach (var script in scripts.Where(Runs).ToList())
+			foreach (var script in scripts.Where(Runs))
 				Call(script, "LateUpdate");
 			foreach (var due in invokes.Where(i => i.due <= clock).OrderBy(i => i.due).ToList()) {
 				invokes.Remove(due);

@@ -158,9 +158,9 @@ public class JobTests {
 		Assert.EndsWith("nothing named 2 to enter here", played[6]);
 		Assert.Null(Line(played[7], "1"));
 		Assert.Equal("  2 at (10, 0, -20)", Line(played[7], "2"));
-		Assert.Equal("  navigationArrow at (10, 0, 0) facing (0, 0, -1)", Line(played[7], "navigationArrow"));
-		Assert.Equal("  navigationArrow at (10, 0, -20) facing (-1, 0, 0)", Line(played[8], "navigationArrow"));
-		Assert.Equal("  navigationArrow at (-10, 0, -20) facing (0, 0, -1)", Line(played[9], "navigationArrow"));
+		Assert.Equal("  navigationArrow facing (0.45, 0, -0.89)", Line(played[7], "navigationArrow"));
+		Assert.Equal("  navigationArrow facing (-0.45, 0, -0.89)", Line(played[8], "navigationArrow"));
+		Assert.Equal("  navigationArrow facing (-0.24, 0, -0.97)", Line(played[9], "navigationArrow"));
 		Assert.Contains("| Level Cleared 0", played[9]);
 		Assert.NotNull(Line(played[10], "Pimage"));
 		Assert.Contains("| Level Cleared 3", played[10]);
