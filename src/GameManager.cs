@@ -84,6 +84,7 @@ public class GameManager : MonoBehaviour {
 			}
 			else if(Paused.activeInHierarchy)
 			{
+                ADManager.HideNativeBanner();
 				Paused.SetActive(false);
 				AudioListener.volume=1;
 				GamePlay.SetActive(true);

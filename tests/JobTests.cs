@@ -204,6 +204,7 @@ public class JobTests {
 		Assert.Contains("timeScale 0 | volume 0 |", played[6]);
 		Assert.Contains("ad: Paused\n", played[6]);
 		Assert.Null(Line(played[7], "Paused"));
+		Assert.Contains("ad: HideNativeBanner\nad: HideBanner\n", played[7]);
 		Assert.Contains("timeScale 1 | volume 1 |", played[7]);
 		Assert.NotNull(Line(played[8], "Paused"));
 		Assert.Null(Line(played[8], "GamePlay"));
