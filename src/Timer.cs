@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Timer : MonoBehaviour {
 	private float elapsed;
-	private float t;
+	private float startTime;
 	public float gameTime;
 	public float RemainingTime;
 	public Text mins;
@@ -21,7 +21,7 @@ public class Timer : MonoBehaviour {
 	void Start () {
 		// This is only a placeholder. With the time scale at 0, Time.time stays frozen until
 		// okaybtn runs, so the countdown effectively starts once play resumes.
-		t = Time.time;
+		startTime = Time.time;
 		startTimer = false;
 		Time.timeScale = 0;
 
@@ -31,7 +31,7 @@ public class Timer : MonoBehaviour {
 	void LateUpdate () {
 		if (startTimer) {
 
-						elapsed = Time.time - t;
+						elapsed = Time.time - startTime;
 						RemainingTime = gameTime - elapsed;
 
 						if (RemainingTime < 0) {
