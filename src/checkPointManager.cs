@@ -107,9 +107,9 @@ public class checkPointManager : MonoBehaviour {
 	void youFailed()
 	{
 		gameManager.GetComponent<GameManager>().Failed();
-		Destroy ();
+		Respawn ();
 	}
-	void Destroy()
+	void Respawn()
 	{
 		Instantiate (deathParticles, transform.position, Quaternion.identity);
 		// The car goes back to the position and rotation saved at Start, after the particles spawn
